@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class DisableObjects : MonoBehaviour {
+	
+	public GameObject theObject;
+	Renderer[] renders;
+	
+	// Use this for initialization
+	void Start () {
+		// Collected once, so renderers added later are never toggled. Includes theObject's own
+		// renderer.
+		Component[] objects = theObject.transform.GetComponentsInChildren(typeof(Renderer));
+		renders = new Renderer[objects.Length];
+		for(int i=0; i<objects.Length; i++){
+			renders[i] = objects[i] as Renderer;
+		}
+		if(renders == null){
+			renders=new Renderer[0];
+		}
+	}
+	
+	/// <summary>
+	/// Any entering collider hides everything. Any exit shows it again, even if others remain
+	/// inside.
+	/// </summary>
+	void OnTriggerEnter(){
+		foreach(Renderer child in renders){
+			child.enabled = false;
+		}
+	}
+	
+	void OnTriggerExit(){
+		foreach(Renderer child in renders){
+			child.enabled = true;
+		}
+	}
+	
+}
