@@ -8,7 +8,6 @@ using UnityEngine;
 public class GooglePurchase
 {
 	public string productId;
-	public override string ToString() => productId;
 }
 
 public class GoogleSkuInfo

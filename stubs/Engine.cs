@@ -81,7 +81,6 @@ namespace UnityEngine
 		public Collider collider => gameObject.collider;
 		public Renderer renderer => gameObject.renderer;
 		public Camera camera => gameObject.camera;
-		public T GetComponent<T>() where T : Component => gameObject.GetComponent<T>();
 		public Component GetComponent(Type type) => gameObject.GetComponent(type);
 		public Component GetComponent(string type) => gameObject.GetComponent(type);
 
