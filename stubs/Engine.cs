@@ -218,7 +218,7 @@ namespace UnityEngine
 		static Dictionary<string, string> prefs;
 
 		static Dictionary<string, string> Prefs => prefs ??= File.Exists(FileName)
-			? File.ReadAllLines(FileName).Where(l => l.Contains('=')).ToDictionary(l => l.Split('=', 2)[0], l => l.Split('=', 2)[1])
+			? File.ReadAllLines(FileName).Select(l => l.Split('=', 2)).Where(p => p.Length == 2).ToDictionary(p => p[0], p => p[1])
 			: new Dictionary<string, string>();
 
 		public static int GetInt(string key, int defaultValue) => Prefs.TryGetValue(key, out var v) && int.TryParse(v, out var i) ? i : defaultValue;
