@@ -135,7 +135,7 @@ public class AdsHandler {
 	
 	//------------------------Admob---------------------------------
 	public void InitializeAdmobBanner() { 
-		string adUnitId = lcGPAdmobBanner; 
+		string adUnitId = Application.platform == RuntimePlatform.IPhonePlayer ? lcIPAdmobBanner : lcGPAdmobBanner; 
 		
 		banner = new BannerView(adUnitId, AdSize.Banner, AdPosition.Top);
 		AdRequest request = createAdRequest();
@@ -154,8 +154,11 @@ public class AdsHandler {
 	}
 	
 	public void InitializeAdmobInterstitial() {
-		string adUnitId = lcGPAdmobIntstl; 
+		string adUnitId = Application.platform == RuntimePlatform.IPhonePlayer ? lcIPAdmobIntstl : lcGPAdmobIntstl; 
 		
+		if (interstitial != null) {
+			interstitial.Destroy();
+		}
 		interstitial = new InterstitialAd(adUnitId);
 		AdRequest request = createAdRequest();
 		interstitial.LoadAd(request);	
@@ -173,22 +176,30 @@ public class AdsHandler {
 	
 	#region flurry
 	private void InitializeFlurry() {
-		FlurryAgent.Instance.onStartSession(lcGPFlurry);
+		FlurryAgent.Instance.onStartSession(Application.platform == RuntimePlatform.IPhonePlayer ? lcIPFlurry : lcGPFlurry);
 	}
 	//------------------------------------------------------------------------
 	
 	//-------------------------Leadboat---------------------------------------
 	public void ShowLeadboltAlert() {
 		loadAndroidNative();
-		obj.Call("showAlert",new object[] {lcGPLbAlert});
+		if (obj != null) {
+			obj.Call("showAlert",new object[] {lcGPLbAlert});
+		}
 	}
 	
 	public void ShowLeadboltInterstitial() {
 		loadAndroidNative();
-		obj.Call("showLeadBoltInterstitial",new object[] {lcGPLbIntstl});
+		if (obj != null) {
+			obj.Call("showLeadBoltInterstitial",new object[] {lcGPLbIntstl});
+		}
 	}
 	
 	public void loadAndroidNative() {
+		// The Leadbolt bridge is an Android library: off Android there is nothing to load.
+		if (Application.platform != RuntimePlatform.Android) {
+			return;
+		}
 		// LOAD ECLIPSE JAR FILE
 		Debug.Log("LOAD ECLIPSE JAR FILE");
 		adTest = new AndroidJavaClass("com.zalvozo.androidlib.AdsClass");

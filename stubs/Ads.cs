@@ -31,6 +31,7 @@ namespace GoogleMobileAds.Api
 		public InterstitialAd(string adUnitId) { this.adUnitId = adUnitId; }
 		public void LoadAd(AdRequest request) { Debug.Log("Admob interstitial loaded: " + adUnitId); }
 		public void Show() { Debug.Log("Admob interstitial shown: " + adUnitId); }
+		public void Destroy() { Debug.Log("Admob interstitial destroyed: " + adUnitId); }
 	}
 }
 

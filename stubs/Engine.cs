@@ -198,13 +198,13 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key) => UnityHost.held.Contains(key);
 	}
 
-	public enum RuntimePlatform { Android }
+	public enum RuntimePlatform { Android, IPhonePlayer }
 
 	public static class Application
 	{
 		public static int loadedLevel { get; internal set; }
 		public static string loadedLevelName { get; internal set; }
-		public static RuntimePlatform platform => RuntimePlatform.Android;
+		public static RuntimePlatform platform => UnityHost.platform;
 		// Takes effect at the end of the frame, as in Unity.
 		public static void LoadLevel(int index) { UnityHost.pendingLevel = index; }
 		public static void Quit() { Debug.Log("Application.Quit"); }
@@ -260,6 +260,7 @@ namespace UnityEngine
 		static readonly Dictionary<int, (string name, Action build)> levels = new Dictionary<int, (string, Action)>();
 		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
 		public static float step = 0.02f;
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 
 		public static void Level(int index, string name, Action build) { levels[index] = (name, build); }
 

@@ -30,6 +30,7 @@ public abstract class GameTest : IDisposable
 		PlayerPrefs.SetInt("rating_dialog", 1);
 		PlayerPrefs.SetInt("trackselected", 0);
 		GoogleIAB.testBoughtSku = null;
+		UnityHost.platform = RuntimePlatform.Android;
 	}
 
 	public void Dispose() { Console.SetOut(console); }

@@ -18,6 +18,16 @@ public class JobTests : GameTest
 		Assert.Equal("Selection", AdsHandler.Instance.lcLeadboltAlertScene);
 		Assert.Equal("YOUR_GP_ADMOB_BANNER_ID", AdsHandler.Instance.lcGPAdmobBanner);
 		Assert.DoesNotContain("Heyzap started", Open(1));
+
+		// On an iPhone the IP keys go out, and the Android-only Leadbolt bridge is left alone.
+		UnityHost.platform = RuntimePlatform.IPhonePlayer;
+		AdsHandler.Instance.FirstTimeFlag = false;
+		AdsHandler.Instance.obj = null;
+		string iPhone = Open(0) + Open(1);
+		foreach (var line in new[] { "Admob banner loaded: YOUR_IP_ADMOB_BANNER_ID", "Admob interstitial loaded: YOUR_IP_ADMOB_INTERSTITIAL_ID", "Flurry session started: YOUR_IP_FLURRY_API_KEY" })
+			Assert.Contains(line, iPhone);
+		Assert.DoesNotContain("Java", iPhone);
+		Assert.DoesNotContain("ERROR", iPhone);
 	}
 
 	[Fact]
