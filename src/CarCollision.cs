@@ -58,21 +58,21 @@ public class CarCollision : MonoBehaviour {
 
 	void Stay2()
 	{
-		iTween.MoveTo(GameObject.Find("life2"), iTween.Hash("position", new Vector3(0,0,GameObject.Find("life2").transform.position.z) , "easeType",iTween.EaseType.linear ,"islocal",true ,"time",1f,"onComplete","Stay2gone","onCompleteTarget",this.gameObject));
+		iTween.MoveTo(GameObject.Find("life2"), iTween.Hash("position", new Vector3(0,0,GameObject.Find("life2").transform.localPosition.z) , "easeType",iTween.EaseType.linear ,"islocal",true ,"time",1f,"onComplete","Stay2gone","onCompleteTarget",this.gameObject));
 	}
 
 	void Stay2gone()
 	{
-		iTween.MoveTo(GameObject.Find("life2"), iTween.Hash("position", new Vector3(0,8.0f,GameObject.Find("life2").transform.position.z) , "easeType",iTween.EaseType.linear ,"islocal",true ,"time",1f,"onComplete","","onCompleteTarget",this.gameObject));
+		iTween.MoveTo(GameObject.Find("life2"), iTween.Hash("position", new Vector3(0,8.0f,GameObject.Find("life2").transform.localPosition.z) , "easeType",iTween.EaseType.linear ,"islocal",true ,"time",1f,"onComplete","","onCompleteTarget",this.gameObject));
 	}
 
 	void Stay1()
 	{
-		iTween.MoveTo(GameObject.Find("life1"), iTween.Hash("position", new Vector3(0,0,GameObject.Find("life1").transform.position.z) ,"islocal",true , "easeType",iTween.EaseType.linear ,"time",1f,"onComplete","Stay1gone","onCompleteTarget",this.gameObject));
+		iTween.MoveTo(GameObject.Find("life1"), iTween.Hash("position", new Vector3(0,0,GameObject.Find("life1").transform.localPosition.z) ,"islocal",true , "easeType",iTween.EaseType.linear ,"time",1f,"onComplete","Stay1gone","onCompleteTarget",this.gameObject));
 	}
 
 	void Stay1gone()
 	{
-		iTween.MoveTo(GameObject.Find("life1"), iTween.Hash("position", new Vector3(0,8.0f,GameObject.Find("life1").transform.position.z) ,"islocal",true , "easeType",iTween.EaseType.linear ,"time",1f,"onComplete","","onCompleteTarget",this.gameObject));
+		iTween.MoveTo(GameObject.Find("life1"), iTween.Hash("position", new Vector3(0,8.0f,GameObject.Find("life1").transform.localPosition.z) ,"islocal",true , "easeType",iTween.EaseType.linear ,"time",1f,"onComplete","","onCompleteTarget",this.gameObject));
 	}
 }

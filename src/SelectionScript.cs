@@ -69,7 +69,7 @@ public class SelectionScript : MonoBehaviour {
         if (countfor >= 2)
         {
             countfor--;
-            value = value + 8;
+            value = value + 7;
             Debug.Log(string.Empty + value);
             GameObject.Find("Tracks").transform.position = new Vector2(value, GameObject.Find("Tracks").transform.position.y);
 

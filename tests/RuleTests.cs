@@ -142,7 +142,7 @@ public class RuleTests : GameTest
 		for (int i = 0; i < 4; i++) Send("Selection", "Nextlevel");
 		Assert.Equal(-21, O("Tracks").transform.position.x);
 		for (int i = 0; i < 4; i++) Send("Selection", "Backlevel");
-		Assert.Equal(3, O("Tracks").transform.position.x);
+		Assert.Equal(0, O("Tracks").transform.position.x);
 	}
 
 	[Fact]
