@@ -58,7 +58,7 @@ if (materialToMesh.Count == 1) {
 if (GetComponent(typeof(MeshFilter)) == null)
 gameObject.AddComponent(typeof(MeshFilter));
  
-// If this object's own renderer was disabled above, it is re-enabled at line 286.
+// If this object's own renderer was disabled above, it is re-enabled below.
 if (!GetComponent("MeshRenderer"))
 gameObject.AddComponent("MeshRenderer");
  

@@ -5,7 +5,7 @@ public class FinalSceneAds : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		// Ads run only without purchased ad removal, and never on the first final-scene visit,
-		// because line 23 clears that flag.
+		// because the end of Start clears that flag.
 		if(!PlayerPrefsX.GetBool("unlock_remove_ads") && !GameManager.Instance.isfirsttimeAdd)
 		{
 		// Admob interstatial ads
