@@ -105,7 +105,7 @@ public class AdsController : MonoBehaviour {
 				
 				if(!AdsHandler.Instance.LastSceneAdsShuffle) {
 					AdsHandler.Instance.InitializeAdmobInterstitial();
-					AdsHandler.Instance.ShowHeyzApp();
+					AdsHandler.Instance.ShowHeyzap();
 					AdsHandler.Instance.LastSceneAdsShuffle = !AdsHandler.Instance.LastSceneAdsShuffle;
 				} else {
 					AdsHandler.Instance.ShowAdmobInterstitial();
@@ -154,7 +154,7 @@ public class AdsController : MonoBehaviour {
 			
 			if(!AdsHandler.Instance.LastSceneAdsShuffle) {
 				AdsHandler.Instance.InitializeAdmobInterstitial();
-				AdsHandler.Instance.ShowHeyzApp();
+				AdsHandler.Instance.ShowHeyzap();
 				AdsHandler.Instance.LastSceneAdsShuffle = !AdsHandler.Instance.LastSceneAdsShuffle;
 			} else {
 				AdsHandler.Instance.ShowAdmobInterstitial();

@@ -96,7 +96,7 @@ public class AdsHandler {
 	public void InitializeAds() {
 		if(!PlayerPrefsX.GetBool("unlock_remove_ads") ) {
 
-		 		InitialzieHeyzap();
+		 		InitializeHeyzap();
 
 		 		InitializeChartboost();
 
@@ -114,11 +114,11 @@ public class AdsHandler {
 		
 	}
 	//-----------------------------------Heyzap----------------------
-	private void InitialzieHeyzap() {
+	private void InitializeHeyzap() {
 		HeyzapAds.start(lcHeyzapPubId, HeyzapAds.FLAG_NO_OPTIONS);
 	}
 	
-	public void ShowHeyzApp() {
+	public void ShowHeyzap() {
 			HZInterstitialAd.show("default");
 	}
 	//--------------------------------------------------------------
