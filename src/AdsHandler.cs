@@ -62,9 +62,9 @@ public class AdsHandler {
 	public InterstitialAd interstitial;
 	
 	//variables to decalre Leadboat Alert
-	public AndroidJavaClass adTest;
-	public AndroidJavaObject _adTestObj;
-	public AndroidJavaObject obj;
+	public AndroidJavaClass adsClass;
+	public AndroidJavaObject adsInstance;
+	public AndroidJavaObject adsObject;
 	#endregion
 	
 	#region Singlton Implementation
@@ -183,15 +183,15 @@ public class AdsHandler {
 	//-------------------------Leadboat---------------------------------------
 	public void ShowLeadboltAlert() {
 		loadAndroidNative();
-		if (obj != null) {
-			obj.Call("showAlert",new object[] {lcGPLbAlert});
+		if (adsObject != null) {
+			adsObject.Call("showAlert",new object[] {lcGPLbAlert});
 		}
 	}
 	
 	public void ShowLeadboltInterstitial() {
 		loadAndroidNative();
-		if (obj != null) {
-			obj.Call("showLeadBoltInterstitial",new object[] {lcGPLbIntstl});
+		if (adsObject != null) {
+			adsObject.Call("showLeadBoltInterstitial",new object[] {lcGPLbIntstl});
 		}
 	}
 	
@@ -202,9 +202,9 @@ public class AdsHandler {
 		}
 		// LOAD ECLIPSE JAR FILE
 		Debug.Log("LOAD ECLIPSE JAR FILE");
-		adTest = new AndroidJavaClass("com.zalvozo.androidlib.AdsClass");
-		_adTestObj = adTest.CallStatic<AndroidJavaObject>("instance");
-		obj = adTest.GetStatic<AndroidJavaObject>("_instance");
+		adsClass = new AndroidJavaClass("com.zalvozo.androidlib.AdsClass");
+		adsInstance = adsClass.CallStatic<AndroidJavaObject>("instance");
+		adsObject = adsClass.GetStatic<AndroidJavaObject>("_instance");
 	}
 	//------------------------------------------------------------------------
 

@@ -22,7 +22,7 @@ public class JobTests : GameTest
 		// On an iPhone the IP keys go out, and the Android-only Leadbolt bridge is left alone.
 		UnityHost.platform = RuntimePlatform.IPhonePlayer;
 		AdsHandler.Instance.FirstTimeFlag = false;
-		AdsHandler.Instance.obj = null;
+		AdsHandler.Instance.adsObject = null;
 		string iPhone = Open(0) + Open(1);
 		foreach (var line in new[] { "Admob banner loaded: YOUR_IP_ADMOB_BANNER_ID", "Admob interstitial loaded: YOUR_IP_ADMOB_INTERSTITIAL_ID", "Flurry session started: YOUR_IP_FLURRY_API_KEY" })
 			Assert.Contains(line, iPhone);
