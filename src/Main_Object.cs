@@ -12,7 +12,7 @@ public class Main_Object : MonoBehaviour
 	int trackcounter;
 	int trackdec;
 	GameObject Tracknum;
-	GameObject TruckBoxes;
+	GameObject dirtBike;
 
 	void Start ()
 	{
@@ -27,7 +27,7 @@ public class Main_Object : MonoBehaviour
 		MainCamera = GameObject.Find("Main_Camera");
 		longCamera = GameObject.Find("longCamera");
 	    // The object named DirtBike is the vehicle moved to the track start below.
-	    TruckBoxes = GameObject.Find("DirtBike");
+	    dirtBike = GameObject.Find("DirtBike");
 
         Debug.Log("Car selected =" + PlayerPrefs.GetInt("trackselected", 0));
 		    
@@ -61,70 +61,70 @@ public class Main_Object : MonoBehaviour
         {
             Debug.Log("Selected Track 1");
             // Every start pose uses the same height of -2.961; only x, z and the yaw angle differ.
-            TruckBoxes.transform.position = new Vector3(1131.2f, -2.961f, 995.658f);
-            TruckBoxes.transform.rotation = Quaternion.Euler(0, -90.22f, 0);
+            dirtBike.transform.position = new Vector3(1131.2f, -2.961f, 995.658f);
+            dirtBike.transform.rotation = Quaternion.Euler(0, -90.22f, 0);
         }
         else
             if (GameManager.Instance.loadlevel == 2)
             {
                 Debug.Log("Selected Track 2");
-                TruckBoxes.transform.position = new Vector3(1105f, -2.961f, 949.7122f);
-                TruckBoxes.transform.rotation = Quaternion.Euler(0, -30.5f, 0);
+                dirtBike.transform.position = new Vector3(1105f, -2.961f, 949.7122f);
+                dirtBike.transform.rotation = Quaternion.Euler(0, -30.5f, 0);
             }
 
             else
                 if (GameManager.Instance.loadlevel == 3)
                 {
                     Debug.Log("Selected Track 3");
-                    TruckBoxes.transform.position = new Vector3(1141.82f, -2.961f, 963.73f);
-                    TruckBoxes.transform.rotation = Quaternion.Euler(0, 181, 0);
+                    dirtBike.transform.position = new Vector3(1141.82f, -2.961f, 963.73f);
+                    dirtBike.transform.rotation = Quaternion.Euler(0, 181, 0);
                 }
 
                 else
                     if (GameManager.Instance.loadlevel == 4)
                     {
                         Debug.Log("Selected Track 4");
-                        TruckBoxes.transform.position = new Vector3(1139.5f, -2.961f, 1038.5f);
-                        TruckBoxes.transform.rotation = Quaternion.Euler(0, 188.8f, 0);
+                        dirtBike.transform.position = new Vector3(1139.5f, -2.961f, 1038.5f);
+                        dirtBike.transform.rotation = Quaternion.Euler(0, 188.8f, 0);
                     }
 
                     else
                         if (GameManager.Instance.loadlevel == 5)
                         {
                             Debug.Log("Selected Track 5");
-                            TruckBoxes.transform.position = new Vector3(1116.6f, -2.961f, 1073.5f);
-                            TruckBoxes.transform.rotation = Quaternion.Euler(0, 98.8f, 0);
+                            dirtBike.transform.position = new Vector3(1116.6f, -2.961f, 1073.5f);
+                            dirtBike.transform.rotation = Quaternion.Euler(0, 98.8f, 0);
                         }
 
                         else
                             if (GameManager.Instance.loadlevel == 6)
                             {
                                 Debug.Log("Selected Track 6");
-                                TruckBoxes.transform.position = new Vector3(1141.5f, -2.961f, 1065.5f);
-                                TruckBoxes.transform.rotation = Quaternion.Euler(0, 175.8f, 0);
+                                dirtBike.transform.position = new Vector3(1141.5f, -2.961f, 1065.5f);
+                                dirtBike.transform.rotation = Quaternion.Euler(0, 175.8f, 0);
                             }
 
                             else
                                 if (GameManager.Instance.loadlevel == 7)
                                 {
                                     Debug.Log("Selected Track 7");
-                                    TruckBoxes.transform.position = new Vector3(1064.5f, -2.961f, 1075.5f);
-                                    TruckBoxes.transform.rotation = Quaternion.Euler(0, 91.2f, 0);
+                                    dirtBike.transform.position = new Vector3(1064.5f, -2.961f, 1075.5f);
+                                    dirtBike.transform.rotation = Quaternion.Euler(0, 91.2f, 0);
                                 }
 
                                 else
                                     if (GameManager.Instance.loadlevel == 8)
                                     {
                                         Debug.Log("Selected Track 8");
-                                        TruckBoxes.transform.position = new Vector3(995.5f, -2.961f, 1005.5f);
-                                        TruckBoxes.transform.rotation = Quaternion.Euler(0, 0.9f, 0);
+                                        dirtBike.transform.position = new Vector3(995.5f, -2.961f, 1005.5f);
+                                        dirtBike.transform.rotation = Quaternion.Euler(0, 0.9f, 0);
                                     }
         
         else            
         {
             Debug.Log("Selected Track 5 & 6");
-            TruckBoxes.transform.position = new Vector3(995.07f, -2.961f, 954f);
-            TruckBoxes.transform.rotation = Quaternion.Euler(0, 0.88f, 0);
+            dirtBike.transform.position = new Vector3(995.07f, -2.961f, 954f);
+            dirtBike.transform.rotation = Quaternion.Euler(0, 0.88f, 0);
 	    }
 
         // The banner is hidden on every level start.
