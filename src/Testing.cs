@@ -21,9 +21,9 @@ public class Testing : MonoBehaviour {
     }
 	void Update () {
 
-        if (isPointlieInRect(new Vector3(FLTyre.transform.position.x, FLTyre.transform.position.y, FLTyre.transform.position.z)))
+        if (isPointInBounds(FLTyre.transform.position))
         {
-            if (isPointlieInRect(new Vector3(RLTyre.transform.position.x, RLTyre.transform.position.y, RLTyre.transform.position.z)))
+            if (isPointInBounds(RLTyre.transform.position))
             {
                 Debug.Log("You win !");
             }
@@ -32,9 +32,9 @@ public class Testing : MonoBehaviour {
         	
 	}
 
-    bool isPointlieInRect(Vector3 points)
+    bool isPointInBounds(Vector3 point)
     {
-        if (gameObject.collider.bounds.Contains(points))
+        if (gameObject.collider.bounds.Contains(point))
         {
             return true;
         }
