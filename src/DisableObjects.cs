@@ -3,19 +3,19 @@ using UnityEngine;
 public class DisableObjects : MonoBehaviour {
 	
 	public GameObject theObject;
-	Renderer[] renders;
+	Renderer[] renderers;
 	
 	// Use this for initialization
 	void Start () {
 		// Collected once, so renderers added later are never toggled. Includes theObject's own
 		// renderer.
 		Component[] objects = theObject.transform.GetComponentsInChildren(typeof(Renderer));
-		renders = new Renderer[objects.Length];
+		renderers = new Renderer[objects.Length];
 		for(int i=0; i<objects.Length; i++){
-			renders[i] = objects[i] as Renderer;
+			renderers[i] = objects[i] as Renderer;
 		}
-		if(renders == null){
-			renders=new Renderer[0];
+		if(renderers == null){
+			renderers=new Renderer[0];
 		}
 	}
 	
@@ -24,13 +24,13 @@ public class DisableObjects : MonoBehaviour {
 	/// inside.
 	/// </summary>
 	void OnTriggerEnter(){
-		foreach(Renderer child in renders){
+		foreach(Renderer child in renderers){
 			child.enabled = false;
 		}
 	}
 	
 	void OnTriggerExit(){
-		foreach(Renderer child in renders){
+		foreach(Renderer child in renderers){
 			child.enabled = true;
 		}
 	}

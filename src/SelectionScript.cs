@@ -7,13 +7,13 @@ public class SelectionScript : MonoBehaviour {
     int countfor=1;
     int countback=1;
     private int counterlooplock;
-    private GameObject pleaswait;
+    private GameObject pleaseWait;
     public tk2dSpriteCollectionData collection;
 
 	void Start () {
         Tracknum = GameObject.Find ("Track");
-        pleaswait = GameObject.Find ("PleasWait");
-        pleaswait.SetActive (false);
+        pleaseWait = GameObject.Find ("PleasWait");
+        pleaseWait.SetActive (false);
 
 
         Debug.Log("selected value"+PlayerPrefsX.GetInt("trackselected", 0));
@@ -141,7 +141,7 @@ public class SelectionScript : MonoBehaviour {
     {
         if (num <= PlayerPrefsX.GetInt("trackselected", 0))
         {
-            pleaswait.SetActive(true);
+            pleaseWait.SetActive(true);
             Application.LoadLevel(2);
             GameManager.Instance.loadlevel = num;
         }
